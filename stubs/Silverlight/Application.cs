@@ -33,7 +33,7 @@ namespace System.Windows
         public void Start()
         {
             Guard(() => Startup?.Invoke(this, new StartupEventArgs()));
-            Guard(RootVisual.RaiseLoaded);
+            Guard(() => RootVisual?.RaiseLoaded());
             Queue<Action> queue = Deployment.Current.Dispatcher.Queue;
             while (queue.Count > 0)
             {
@@ -43,7 +43,7 @@ namespace System.Windows
 
         public string Show()
         {
-            return Show(RootVisual, "");
+            return RootVisual == null ? "" : Show(RootVisual, "");
         }
 
         public void Stop()
