@@ -18,11 +18,11 @@ namespace AxisXRetemplate_ManualSeriesMappings
             TickPoint point = value as TickPoint;
             // The cast assumes the binding source is always a TickPoint; any other value throws
             // here.
-            if ((value as TickPoint).LabelFormat == "CustomXFormat")
+            if (point.LabelFormat == "CustomXFormat")
             {
                 // Tick values are OLE Automation dates, for example 40179 is 1 January 2010, which
                 // gives "Q1Y2010".
-                DateTime dt = DateTime.FromOADate((value as TickPoint).Value);
+                DateTime dt = DateTime.FromOADate(point.Value);
                 switch (dt.Month)
                 {
                     // Months are grouped in thirds of the year, not quarters: January to April is
@@ -31,25 +31,25 @@ namespace AxisXRetemplate_ManualSeriesMappings
                     case 2:
                     case 3:
                     case 4:
-                        returnValue = "Q1Y" + DateTime.FromOADate((value as TickPoint).Value).ToString("yyyy");
+                        returnValue = "Q1Y" + dt.ToString("yyyy");
                         break;
                     case 5:
                     case 6:
                     case 7:
                     case 8:
-                        returnValue = "Q2Y" + DateTime.FromOADate((value as TickPoint).Value).ToString("yyyy");
+                        returnValue = "Q2Y" + dt.ToString("yyyy");
                         break;
                     case 9:
                     case 10:
                     case 11:
                     case 12:
-                        returnValue = "Q3Y" + DateTime.FromOADate((value as TickPoint).Value).ToString("yyyy");
+                        returnValue = "Q3Y" + dt.ToString("yyyy");
                         break;
                 }
             }
             else
             {
-                returnValue = (value as TickPoint).Value.ToString();
+                returnValue = point.Value.ToString();
             }
             return returnValue;
         }
